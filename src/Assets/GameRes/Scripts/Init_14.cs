@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Init_14 : MonoBehaviour
+{
+    public PlayerController _player;
+    private void Start()
+    {
+        List<string> itemNames = new List<string>();
+        itemNames.Add("Z_jj");
+        itemNames.Add("Z_door_2");
+        itemNames.Add("Z_door_1");
+        itemNames.Add("Z_key_1 (1)");
+        itemNames.Add("Z_bee");
+        itemNames.Add("Z_water");
+        itemNames.Add("Z_flag");
+        itemNames.Add("Z_key_1 (2)");
+        itemNames.Add("Z_box");
+
+        List<string> actNames = new List<string>();
+        actNames.Add("Z_you");
+        actNames.Add("Z_stop_1");
+        actNames.Add("Z_stop_2");
+        actNames.Add("Z_shut_1");
+        actNames.Add("Z_open_1");
+        actNames.Add("Z_sink");
+        actNames.Add("Z_win");
+        actNames.Add("Z_push_1");
+
+        List<BindingHelper> bindingHelper = new List<BindingHelper>();
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_jj", actionName = "Z_you", IsRun = false });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_door_2", actionName = "Z_stop_1" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_door_1", actionName = "Z_shut_1" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_key_1 (1)", actionName = "Z_open_1" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_bee", actionName = "Z_stop_2" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_water", actionName = "Z_sink" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_flag", actionName = "Z_win" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_key_1 (2)", actionName = "Z_push_1" });
+        bindingHelper.Add(new BindingHelper() { itemName = "Z_box", actionName = "Z_push_1" });
+
+        _player.BindingSplicingEvent_Actions(itemNames, actNames, bindingHelper, null);
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+
+    }
+
+
+}

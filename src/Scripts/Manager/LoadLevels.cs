@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LoadLevels : MonoBehaviour
+{
+    Dialog dialog;
+    void OnEnable()
+    {
+        LoadingLevels();      
+    }
+
+    public void LoadingLevels()
+    {
+        Transform content = transform.Find("Scroll View/Viewport/Content");
+
+        foreach (Transform item in content)
+        {
+            Destroy(item.gameObject);
+        }
+
+        Sprite[] sprites = Resources.LoadAll<Sprite>("Levels/Images");
+        int count = 0;
+        foreach (Sprite sprite in sprites)
+        {
+            count++;
+            GameObject go = Resources.Load("Levels/Prefab/LevelPfb") as GameObject;
+            go.name = "Level" + count;
+            go.GetComponent<Image>().sprite = sprite;
+            go.transform.Find("Text").GetComponent<Text>().text = "第" + count + "关";
+
+            var go1 = Instantiate(go);
+            go1.transform.parent = content;
+            go1.transform.localScale = new Vector3(1, 1, 1);
+            var sl = go1.AddComponent<SelectLevels>();
+            sl.Levels = count;
+            go1.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                sl.LoadingLevelsScenes();
+            });
+        }
+
+        HelperInfo.LevelTotal = count;
+
+    }
+
+}
