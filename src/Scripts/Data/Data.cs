@@ -46,7 +46,7 @@ public class XMLManager
             if (!System.IO.File.Exists(Application.persistentDataPath + path))
             {
                 XmlDocument xmlDoc = new XmlDocument();
-                XmlElement root = xmlDoc.CreateElement("ZALSAVO");
+                XmlElement root = xmlDoc.CreateElement("WTK");
 
                 xmlDoc.AppendChild(root);  //添加根节点
 

@@ -29,7 +29,7 @@ public class SelectLevelInit : MonoBehaviour
                 Text = "是否返回首页吗",
                 Confirm = () =>
                 {
-                    PageSwitching.Show("GameUI", "Home", "GameSetting");
+                    PageSwitching.Show("GameUI", new[] { "Home", "GameSetting" });
                     var btn = GameObject.Find("GameSetting").transform.GetChild(0).Find("Tips").GetComponent<Button>();
                     btn.onClick.RemoveAllListeners();
                     btn.onClick.AddListener(() =>

@@ -36,6 +36,24 @@ public partial class Data
     }
 
     /// <summary>
+    /// 获取钥匙数量，没有则新建为3把
+    /// </summary>
+    public int GetKeyCount()
+    {
+        var keys = xml.QueryXMLNodes("WTK/Keys");
+        if (keys == null)
+        {
+            xml.AddXML("WTK", new List<XMLHelper>() {
+                new XMLHelper(){Key = "Keys",Values = new List<XMLHelper>(){
+                    new XMLHelper(){Key = "Count",Value = "3"}
+                } }
+            });
+            keys = xml.QueryXMLNodes("WTK/Keys");
+        }
+        return Convert.ToInt32(keys.Values.FirstOrDefault(c => c.Key == "Count").Value);
+    }
+
+    /// <summary>
     /// 设置声音
     /// </summary>
     public void SettingSound()

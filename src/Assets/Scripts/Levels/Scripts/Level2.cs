@@ -1,7 +1,5 @@
 using System.Linq;
 using Assets.Script.Public.Controller.Model;
-using TMPro;
-using Unity.VisualScripting;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;

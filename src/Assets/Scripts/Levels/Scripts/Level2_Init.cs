@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Script.Public.Controller.Model;
-using Assets.Script.Public.Controller.Services.Impl;
 using UnityEngine;
 
 public class Level2_Init : MonoBehaviour

@@ -11,7 +11,7 @@ public class Ads
     {
         switch (at)
         {
-            case AdsType.Reward:
+            case AdsType.激励广告:
                 RewardedAd(action);
                 break;
             default:
