@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -53,4 +54,33 @@ public abstract class Game : IDisposable
         (Resources.FindObjectsOfTypeAll(typeof(Collider2D)) as Collider2D[]).Where(c => c.name.Contains(part)).Select(c => c.gameObject).ToArray();
 
     protected static Vector3Int Cell(GameObject go) => new Vector3Int(Mathf.RoundToInt(go.transform.position.x), Mathf.RoundToInt(go.transform.position.y), 0);
+}
+
+/// <summary>A level of the test's own, reached through the game's loading screen after Home.</summary>
+public abstract class Level : Game
+{
+    protected const string Box = "SpriteRenderer BoxCollider2D BoxCollider2D.size=0.9,0.9";
+
+    /// <summary>Walls round x -4..4, y -3..3; the player (jj) and the given lines; rules from the words.</summary>
+    protected void Play(int level, string lines, string player = "@-3,-2", string script = "")
+    {
+        Scene("Level" + level, "Grid: Grid\nGrid/Wall: Tilemap TilemapCollider2D\nrows Grid/Wall @-4,3\n#########\n#.......#\n#.......#\n#.......#\n#.......#\n#.......#\n#########\n" +
+            "MoveAnything: MoveAnything\n" +
+            $"S_jj_Player: {player} SpriteRenderer BoxCollider2D BoxCollider2D.size=0.3,0.3 Animator PlayerController BindingEvents BindingEvents.isAutoBindingEvents=true DeformationEvents tag=Player\n" +
+            script + "\n" + lines);
+        if (Host.ActiveScene != "Home") Host.LoadScene("Home");
+        var data = new Data();
+        data.LevelsXmlInit();
+        data.DoorXmlInit();
+        new SelectLevels { Levels = level }.LoadingLevelsScenes();
+        Host.Run(2.5f);
+        Assert.Equal("Level" + level, Host.ActiveScene);
+    }
+
+    /// <summary>"Z_a Z_is Z_b" words in a row from x,y.</summary>
+    protected static string Rule(string a, string b, int x, int y, string suffix = "") =>
+        $"Z_{a}: @{x},{y} {Box}\nZ_is{suffix}: @{x + 1},{y} {Box}\nZ_{b}: @{x + 2},{y} {Box}\n";
+
+    protected static bool Success(GameObject word) => word.GetComponent<SpriteRenderer>().sharedMaterial.name.StartsWith("Success");
+    protected static GameObject One(string name) => Named(name).Single();
 }

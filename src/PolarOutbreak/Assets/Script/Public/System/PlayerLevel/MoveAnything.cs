@@ -43,6 +43,7 @@ public class MoveAnything : MonoBehaviour
                 if (!_node.Anything.activeInHierarchy)
                 {
                     DestroyImmediate(_node.Anything);
+                    continue;
                 }
                 splicingItemMoveAfert_D(_node.Anything.GetComponent<Collider2D>(), _node.BeforeV3I);
             }
