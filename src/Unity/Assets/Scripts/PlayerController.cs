@@ -1255,7 +1255,7 @@ public class PlayerController : MonoBehaviour
                     });
 
             names.Add(StringName);
-            splicingEvent1.triggerName = StringName;
+            splicingEvent1.triggerName = splicingEvent.triggerName.Contains("Z_") ? StringName : splicingEvent.triggerName;
             splicingEvent1.triggerItem = c.Select(d => d.GetComponent<Collider2D>()).ToList();
             splicingEvent1.slicingType = splicingEvent.slicingType;
             if (_splicingEvent.FirstOrDefault(ee => ee.triggerItem.SequenceEqual(splicingEvent1.triggerItem)) == null)

@@ -1,0 +1,119 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Touch controls, the snail, the shooter, and the tag-based levels.</summary>
+public class OtherTests : Level
+{
+    [Fact]
+    public void Touching_an_arrow_moves_the_players_and_highlights_it_until_the_touch_ends()
+    {
+        Play(7, Rule("jj", "you", -3, 2));
+        var right = GameObject.Find("Canvas_Input/Right");
+        var p = right.transform.position;
+        Host.SetTouch(new Vector2(p.x, p.y), TouchPhase.Began);
+        Host.Frame();
+        Assert.Equal(1f, right.GetComponent<Image>().color.a);
+        Host.Run(0.3f);
+        Host.SetTouch(new Vector2(p.x, p.y), TouchPhase.Ended);
+        Host.Frame();
+        Assert.Equal(0.392f, right.GetComponent<Image>().color.a, 3);
+        Host.Run(0.3f);
+        Assert.True(Cell(One("S_jj_Player")).x > -3);
+    }
+
+    [Fact]
+    public void The_joystick_shows_where_a_touch_begins_off_the_ui_and_a_drag_moves_the_players()
+    {
+        Play(7, Rule("jj", "you", -3, 2));
+        var stick = GameObject.Find("Canvas_Input/Joystick");
+        Host.SetTouch(new Vector2(500, 300), TouchPhase.Began);
+        Host.Frame();
+        Assert.True(stick.GetComponent<Canvas>().enabled);
+        Assert.Equal(500f, stick.transform.position.x);
+        Host.SetTouch(new Vector2(500, 420), TouchPhase.Moved);
+        Host.Frame();
+        Host.SetTouch(new Vector2(500, 420), TouchPhase.Ended);
+        Host.Run(0.3f);
+        Assert.Equal(new Vector3Int(-3, -1, 0), Cell(One("S_jj_Player")));
+        Assert.False(stick.GetComponent<Canvas>().enabled);
+    }
+
+    [Fact]
+    public void The_snail_walks_left_and_turns_at_its_walls()
+    {
+        Scene("Snail", "LeftWall_Snail: @-2,0 BoxCollider2D BoxCollider2D.isTrigger=true\nRightWall_Snail: @2,0 BoxCollider2D BoxCollider2D.isTrigger=true\nSnail: @0,0 BoxCollider2D Snail_Walk");
+        Host.LoadScene("Snail");
+        var snail = GameObject.Find("Snail").transform;
+        Host.Run(1f);
+        Assert.True(snail.position.x < -0.5f);
+        Host.Run(1f);
+        Assert.Equal(180f, snail.rotation.eulerAngles.y, 1);
+        Host.Run(0.7f);
+        Assert.True(snail.position.x > 0.5f);
+        Host.Run(0.6f);
+        Assert.Equal(0f, snail.rotation.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void The_shooter_fires_a_bullet_at_each_end_of_its_attack_and_it_dies_on_collision()
+    {
+        Scene("Shooter", "Bullet: @50,50 BoxCollider2D BoxCollider2D.size=0.1,0.1 Bullet Bullet.attackD=右\n" +
+            "Plant: @0,0 AnythingAttack AnythingAttack.Bullet=Bullet AnythingAttack.AttackPosition=Plant/Muzzle\nPlant/Muzzle: @0.8,0\nTarget: @3,0 BoxCollider2D");
+        Host.LoadScene("Shooter");
+        GameObject.Find("Plant").GetComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.1f);
+        Host.Run(1.05f);
+        var bullets = Resources.FindObjectsOfTypeAll(typeof(Bullet)).Cast<Bullet>().Where(b => b.name.EndsWith("(Clone)")).ToList();
+        Assert.Single(bullets);
+        var start = bullets[0].transform.position.x;
+        Host.Run(0.3f);
+        Assert.True(bullets[0].transform.position.x > start);
+        Host.Run(0.7f);
+        Assert.DoesNotContain(Resources.FindObjectsOfTypeAll(typeof(Bullet)).Cast<Bullet>(), b => b == bullets[0]);
+        Assert.Equal(0, Host.ExceptionCount);
+    }
+
+    private const string Tagged = "Grid: Grid\nGrid/Wall: Tilemap TilemapCollider2D\nrows Grid/Wall @-4,3\n#########\n#.......#\n#.......#\n#.......#\n#.......#\n#.......#\n#########\nMoveAnything: MoveAnything\n" +
+        "Player: @-3,-2 SpriteRenderer BoxCollider2D BoxCollider2D.size=0.3,0.3 Animator PlayerController BindingEvents BindingEvents.isAutoBindingEvents=true DeformationEvents tag=Player\n";
+
+    [Fact]
+    public void Level1_binds_rules_by_name_on_tags_and_jj_is_box_takes_the_box_look()
+    {
+        Scene("Level8", Tagged + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 2) +
+            $"Z_jj (1): @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_box: @-1,-1 {Box}\nBox: @2,-2 {Box} tag=Box");
+        Host.LoadScene("Home");
+        new Data().LevelsXmlInit();
+        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
+        Host.Run(2.5f);
+        var player = GameObject.Find("Player");
+        Key(KeyCode.D);
+        Key(KeyCode.D);
+        Key(KeyCode.W);
+        Assert.Equal("Box", player.tag);
+        Assert.Equal(0.9f, player.GetComponent<BoxCollider2D>().size.x, 3);
+    }
+
+    [Fact]
+    public void Level4_dies_on_die_unless_push_is_push_and_wins_on_the_flag()
+    {
+        Scene("Level8", Tagged + "Rules: Level4 Level4.Player=Player\n" +
+            $"Z_push: @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_push (1): @-1,-1 {Box}\ndie: @-3,-1 {Box}\nFlag: @2,-2 {Box}");
+        Host.LoadScene("Home");
+        var data = new Data();
+        data.LevelsXmlInit();
+        data.DoorXmlInit();
+        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
+        Host.Run(2.5f);
+        Key(KeyCode.D);
+        Key(KeyCode.D);
+        Key(KeyCode.W);
+        Assert.Null(DialogText());
+        Assert.Null(GameObject.Find("Player").GetComponent<PlayerController>().GetToHitEvent("死亡"));
+        Key(KeyCode.S);
+        Key(KeyCode.D);
+        Key(KeyCode.D);
+        Key(KeyCode.D);
+        Assert.Contains("游戏胜利", DialogText());
+    }
+}
