@@ -77,6 +77,18 @@ public abstract class Level : Game
         Assert.Equal("Level" + level, Host.ActiveScene);
     }
 
+    /// <summary>Starts at Home and saves a door of the map that guards the level.</summary>
+    protected static Data DoorBefore(int level)
+    {
+        Host.LoadScene("Home");
+        var data = new Data();
+        data.DoorXmlInit();
+        var door = new GameObject("S_door_5");
+        new GameObject("Level" + level).transform.parent = door.transform;
+        data.GetDoor(door);
+        return data;
+    }
+
     /// <summary>"Z_a Z_is Z_b" words in a row from x,y.</summary>
     protected static string Rule(string a, string b, int x, int y, string suffix = "") =>
         $"Z_{a}: @{x},{y} {Box}\nZ_is{suffix}: @{x + 1},{y} {Box}\nZ_{b}: @{x + 2},{y} {Box}\n";

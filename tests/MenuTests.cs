@@ -168,12 +168,7 @@ public class MenuTests : Level
     [Fact]
     public void In_a_level_tips_list_its_words_restart_asks_to_replay_and_return_warns_of_the_door()
     {
-        Host.LoadScene("Home");
-        var data = new Data();
-        data.DoorXmlInit();
-        var door = new GameObject("S_door_5");
-        new GameObject("Level7").transform.parent = door.transform;
-        data.GetDoor(door);
+        DoorBefore(7);
         Play(7, Rule("jj", "you", -3, 2) + Rule("box", "push", -3, 1, " (1)"));
         Click("GameUI/GameSetting/Bar_Show/Tips");
         var tips = GameObject.Find("Canvas_Tips/Scroll View/Viewport/Canvas").transform.Cast<Transform>()
@@ -194,13 +189,7 @@ public class MenuTests : Level
     [Fact]
     public void Game_over_with_too_few_keys_offers_an_ad_and_cancel_goes_to_the_map()
     {
-        Host.LoadScene("Home");
-        var data = new Data();
-        data.DoorXmlInit();
-        var door = new GameObject("S_door_5");
-        new GameObject("Level7").transform.parent = door.transform;
-        data.GetDoor(door);
-        data.AddKey(-3);
+        DoorBefore(7).AddKey(-3);
         Play(7, Rule("jj", "you", -3, 1), "@-1,0");
         Key(KeyCode.W);
         Host.Run(1f);

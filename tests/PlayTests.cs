@@ -62,12 +62,7 @@ public class PlayTests : Level
     [Fact]
     public void Touching_a_win_object_wins_rewards_a_key_saves_the_level_and_opens_its_door()
     {
-        Host.LoadScene("Home");
-        var data = new Data();
-        data.DoorXmlInit();
-        var door = new GameObject("S_door_5");
-        new GameObject("Level7").transform.parent = door.transform;
-        data.GetDoor(door);
+        DoorBefore(7);
         Play(7, Rule("jj", "you", -3, 2) + Rule("flag", "win", 1, 2, " (1)") + $"S_flag: @-1,-2 {Box}");
         Key(KeyCode.D);
         Key(KeyCode.D);
