@@ -50,7 +50,7 @@ public static class Program
                 case "click":
                     Click(line.Trim().Substring(6).Trim());
                     break;
-                case "wait": Host.Run(F(w[1])); break;
+                case "wait": Wait(F(w[1])); break;
                 case "activate":
                     var target = (Resources.FindObjectsOfTypeAll(typeof(GameObject)) as GameObject[]).FirstOrDefault(g => PathOf(g.transform) == w[1]);
                     target?.SetActive(true);
@@ -65,6 +65,18 @@ public static class Program
         }
         Console.WriteLine("exceptions logged: " + Host.ExceptionCount);
         return 0;
+    }
+
+    /// <summary>Runs frames at the pace of the clock, as Unity does (Level1 counts a second on a thread of its own).</summary>
+    private static void Wait(float seconds)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 1; i <= Math.Max(1, (int)Math.Round(seconds / Time.deltaTime)) && !Host.QuitRequested; i++)
+        {
+            Host.Frame();
+            int ahead = (int)(i * Time.deltaTime * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) System.Threading.Thread.Sleep(ahead);
+        }
     }
 
     private static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
@@ -131,7 +143,7 @@ public static class Program
             {
                 var sr = g.GetComponent<SpriteRenderer>();
                 bool success = sr != null && sr.sharedMaterial != null && sr.sharedMaterial.name.StartsWith("Success");
-                return g.name + (success ? "*" : "");
+                return g.name + (success ? "*" : "") + (g.tag == "Untagged" ? "" : "[" + g.tag + "]");
             });
             var screen = Camera.main == null ? Vector3.zero : Camera.main.WorldToScreenPoint(cell.First().transform.position);
             Console.WriteLine($"  ({cell.Key.x},{cell.Key.y}) @{screen.x:F0},{screen.y:F0} {string.Join(", ", names)}");

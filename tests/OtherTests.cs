@@ -95,6 +95,21 @@ public class OtherTests : Level
     }
 
     [Fact]
+    public void Level1_shows_game_over_a_second_after_its_last_player_is_gone()
+    {
+        Scene("Level8", Tagged.Replace("@-3,-2", "@-1,0") + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 1));
+        Host.LoadScene("Home");
+        new Data().LevelsXmlInit();
+        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
+        Host.Run(2.5f);
+        Key(KeyCode.W);
+        Assert.Null(GameObject.Find("Canvas_GameOver"));
+        System.Threading.Thread.Sleep(1100);
+        Host.Frame();
+        Assert.NotNull(GameObject.Find("Canvas_GameOver"));
+    }
+
+    [Fact]
     public void Level4_dies_on_die_unless_push_is_push_and_wins_on_the_flag()
     {
         Scene("Level8", Tagged + "Rules: Level4 Level4.Player=Player\n" +
@@ -115,5 +130,20 @@ public class OtherTests : Level
         Key(KeyCode.D);
         Key(KeyCode.D);
         Assert.Contains("游戏胜利", DialogText());
+    }
+
+    [Fact]
+    public void Level4_touching_die_is_game_over()
+    {
+        Scene("Level8", Tagged + "Rules: Level4 Level4.Player=Player\n" + $"die: @-2,-2 {Box}");
+        Host.LoadScene("Home");
+        var data = new Data();
+        data.LevelsXmlInit();
+        data.DoorXmlInit();
+        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
+        Host.Run(2.5f);
+        Key(KeyCode.D);
+        Assert.Equal("游戏失败！是否重玩本关", DialogText());
+        Assert.Null(GameObject.Find("Player").GetComponent<PlayerController>());
     }
 }
