@@ -77,15 +77,23 @@ public class OtherTests : Level
     private const string Tagged = "Grid: Grid\nGrid/Wall: Tilemap TilemapCollider2D\nrows Grid/Wall @-4,3\n#########\n#.......#\n#.......#\n#.......#\n#.......#\n#.......#\n#########\nMoveAnything: MoveAnything\n" +
         "Player: @-3,-2 SpriteRenderer BoxCollider2D BoxCollider2D.size=0.3,0.3 Animator PlayerController BindingEvents BindingEvents.isAutoBindingEvents=true DeformationEvents tag=Player\n";
 
+    /// <summary>A tag-based level of the test's own, reached from Home as level 8.</summary>
+    private void PlayTagged(string scene)
+    {
+        Scene("Level8", scene);
+        Host.LoadScene("Home");
+        var data = new Data();
+        data.LevelsXmlInit();
+        data.DoorXmlInit();
+        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
+        Host.Run(2.5f);
+    }
+
     [Fact]
     public void Level1_binds_rules_by_name_on_tags_and_jj_is_box_takes_the_box_look()
     {
-        Scene("Level8", Tagged + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 2) +
+        PlayTagged(Tagged + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 2) +
             $"Z_jj (1): @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_box: @-1,-1 {Box}\nBox: @2,-2 {Box} tag=Box");
-        Host.LoadScene("Home");
-        new Data().LevelsXmlInit();
-        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
-        Host.Run(2.5f);
         var player = GameObject.Find("Player");
         Key(KeyCode.D);
         Key(KeyCode.D);
@@ -97,11 +105,7 @@ public class OtherTests : Level
     [Fact]
     public void Level1_shows_game_over_a_second_after_its_last_player_is_gone()
     {
-        Scene("Level8", Tagged.Replace("@-3,-2", "@-1,0") + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 1));
-        Host.LoadScene("Home");
-        new Data().LevelsXmlInit();
-        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
-        Host.Run(2.5f);
+        PlayTagged(Tagged.Replace("@-3,-2", "@-1,0") + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 1));
         Key(KeyCode.W);
         Assert.Null(GameObject.Find("Canvas_GameOver"));
         System.Threading.Thread.Sleep(1100);
@@ -112,14 +116,8 @@ public class OtherTests : Level
     [Fact]
     public void Level4_dies_on_die_unless_push_is_push_and_wins_on_the_flag()
     {
-        Scene("Level8", Tagged + "Rules: Level4 Level4.Player=Player\n" +
+        PlayTagged(Tagged + "Rules: Level4 Level4.Player=Player\n" +
             $"Z_push: @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_push (1): @-1,-1 {Box}\ndie: @-3,-1 {Box}\nFlag: @2,-2 {Box}");
-        Host.LoadScene("Home");
-        var data = new Data();
-        data.LevelsXmlInit();
-        data.DoorXmlInit();
-        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
-        Host.Run(2.5f);
         Key(KeyCode.D);
         Key(KeyCode.D);
         Key(KeyCode.W);
@@ -135,13 +133,7 @@ public class OtherTests : Level
     [Fact]
     public void Level4_touching_die_is_game_over()
     {
-        Scene("Level8", Tagged + "Rules: Level4 Level4.Player=Player\n" + $"die: @-2,-2 {Box}");
-        Host.LoadScene("Home");
-        var data = new Data();
-        data.LevelsXmlInit();
-        data.DoorXmlInit();
-        new SelectLevels { Levels = 8 }.LoadingLevelsScenes();
-        Host.Run(2.5f);
+        PlayTagged(Tagged + "Rules: Level4 Level4.Player=Player\n" + $"die: @-2,-2 {Box}");
         Key(KeyCode.D);
         Assert.Equal("游戏失败！是否重玩本关", DialogText());
         Assert.Null(GameObject.Find("Player").GetComponent<PlayerController>());

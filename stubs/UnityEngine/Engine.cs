@@ -75,7 +75,6 @@ namespace UnityEngine
                 if (a.enabled) a.Step(Time.deltaTime);
             }
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             foreach (var inv in s_Invokes.Where(i => i.time <= Time.time + 1e-4f).ToList())
             {
                 s_Invokes.Remove(inv);
@@ -185,7 +184,6 @@ namespace UnityEngine
         {
             var dst = new GameObject(src.name, false, src.transform is RectTransform);
             dst.tag = src.tag;
-            dst.layer = src.layer;
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.transform.CopyFrom(src.transform);
             if (parent != null)
@@ -227,7 +225,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
     }
 
@@ -235,7 +232,6 @@ namespace UnityEngine
     {
         public static float deltaTime => 0.02f;
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class Screen

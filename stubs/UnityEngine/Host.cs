@@ -77,7 +77,6 @@ namespace UnityEngine
             Input.s_Keys.Clear();
             Input.s_Touch = null;
             Time.time = 0;
-            Time.frameCount = 0;
             Random.s_Random = new System.Random(0);
             ExceptionCount = 0;
             QuitRequested = false;

@@ -63,7 +63,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         internal bool m_Keep;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -190,7 +189,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public T[] GetComponents<T>() => m_Components.Where(c => !IsNull(c)).OfType<T>().ToArray();
 
         public static GameObject Find(string name)
         {
@@ -221,7 +219,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
     }
 
     public class Behaviour : Component
@@ -240,7 +237,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

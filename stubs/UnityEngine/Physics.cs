@@ -42,9 +42,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics2D
@@ -87,7 +84,7 @@ namespace UnityEngine
             {
                 if (!mb.enabled || Object.IsNull(mb)) continue;
                 if (trigger) Engine.Send(mb, "OnTriggerEnter2D", other);
-                else Engine.Send(mb, "OnCollisionEnter2D", new Collision2D { collider = other, otherCollider = self });
+                else Engine.Send(mb, "OnCollisionEnter2D", new Collision2D { collider = other });
             }
         }
 
@@ -120,7 +117,6 @@ namespace UnityEngine.Tilemaps
 
     public class Tile : TileBase
     {
-        public Sprite sprite;
     }
 
     public class Tilemap : Component
@@ -132,9 +128,6 @@ namespace UnityEngine.Tilemaps
             if (tile == null) m_Tiles.Remove(position);
             else m_Tiles[position] = tile;
         }
-
-        public TileBase GetTile(Vector3Int position) => m_Tiles.TryGetValue(position, out var t) ? t : null;
-        public bool HasTile(Vector3Int position) => m_Tiles.ContainsKey(position);
     }
 
     /// <summary>One 1×1 box per tile, centred on the tile's whole-number cell.</summary>

@@ -32,7 +32,6 @@ namespace UnityEngine
     {
         private Material m_Shared;
         private bool m_Instanced;
-        public bool enabled = true;
 
         public Material sharedMaterial
         {
@@ -86,7 +85,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
         public float nearClipPlane = 0.3f;
 
         public static Camera main => Engine.LiveObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera")
@@ -121,18 +119,14 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
     public struct AnimatorStateInfo
     {
-        internal string m_Name;
-        public bool IsName(string name) => m_Name == name;
     }
 
     public class StateMachineBehaviour : ScriptableObject
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
@@ -145,13 +139,10 @@ namespace UnityEngine
         private string m_State;
         private float m_Time;
 
-        public string CurrentState => m_State;
-
         public void Play(string stateName)
         {
             m_State = stateName;
             m_Time = 0;
-            foreach (var b in m_Behaviours.ToList()) b.OnStateEnter(this, new AnimatorStateInfo { m_Name = stateName }, 0);
         }
 
         /// <summary>The controller's behaviour of that type (a blank controller holds one of each type asked for).</summary>
@@ -171,7 +162,7 @@ namespace UnityEngine
             if (m_State == null) return;
             m_Time += dt;
             if (m_Time + 1e-4f < StateLength) return;
-            var info = new AnimatorStateInfo { m_Name = m_State };
+            var info = new AnimatorStateInfo();
             m_State = null;
             foreach (var b in m_Behaviours.ToList()) Engine.Guard(() => b.OnStateExit(this, info, 0));
         }

@@ -16,7 +16,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> m_Listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => m_Listeners.Add(call);
-        public void RemoveListener(UnityAction call) => m_Listeners.Remove(call);
         /// <summary>Removes the listeners added from code; those wired in the scene stay, as in Unity.</summary>
         public void RemoveAllListeners() => m_Listeners.Clear();
 
@@ -141,7 +140,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 rawPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
     }
 
     public static class Input
