@@ -73,10 +73,14 @@ public class MenuTests : Level
         Assert.Equal(new Vector3(-6, -4, -1), new Data().GetPlayerPos());
         Key(KeyCode.W);
         Assert.Contains("必须过关第2关", DialogText());
+        Click("GameUI/DialogMessage/Cancel");
+        Key(KeyCode.W);
+        Assert.Equal(new Vector3Int(-6, -4, 0), Cell(One("S_jj_Player")));
         Click("GameUI/DialogMessage/Confirm");
         Host.Frame();
         Assert.Equal("2", KeyCount());
         Assert.Empty(Named("S_door"));
+        Key(KeyCode.W);
         Key(KeyCode.W);
         Assert.Equal("是否要进入第2关吗？", DialogText());
         Click("GameUI/DialogMessage/Confirm");

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -216,6 +217,7 @@ namespace UnityEngine
                     if (t == typeof(MonoBehaviour)) continue;
                     var v = f.GetValue(src);
                     if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
+                    if (v is UnityEvent e) v = e.Copy(map);
                     f.SetValue(dst, v);
                 }
             }

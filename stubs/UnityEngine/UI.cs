@@ -12,7 +12,8 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        internal readonly List<UnityAction> m_Persistent = new List<UnityAction>();
+        /// <summary>The calls wired in the scene: a target, its method, and at most one argument.</summary>
+        internal readonly List<(Object target, string method, object arg)> m_Persistent = new List<(Object, string, object)>();
         private readonly List<UnityAction> m_Listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => m_Listeners.Add(call);
@@ -21,7 +22,19 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (var a in m_Persistent.Concat(m_Listeners).ToList()) a();
+            foreach (var (target, method, arg) in m_Persistent.ToList())
+            {
+                Engine.Method(target.GetType(), method).Invoke(target, arg == null ? null : new[] { arg });
+            }
+            foreach (var a in m_Listeners.ToList()) a();
+        }
+
+        /// <summary>A clone's own event: the wired calls, pointed at the clone's objects; listeners added from code are not copied, as in Unity.</summary>
+        internal UnityEvent Copy(Dictionary<Object, Object> map)
+        {
+            var copy = (UnityEvent)Activator.CreateInstance(GetType());
+            copy.m_Persistent.AddRange(m_Persistent.Select(p => (map.TryGetValue(p.target, out var t) ? t : p.target, p.method, p.arg)));
+            return copy;
         }
     }
 }

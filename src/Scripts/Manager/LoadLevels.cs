@@ -35,6 +35,7 @@ public class LoadLevels : MonoBehaviour
             sl.Levels = count;
             go1.GetComponent<Button>().onClick.AddListener(() =>
             {
+                new Data().LevelsXmlInit();
                 sl.LoadingLevelsScenes();
             });
         }

@@ -128,7 +128,7 @@ public class LoadingScenes : MonoBehaviour
         var levelDoor = data.GetDoor("Level" + HelperInfo.Levels);
         string message = String.Empty;
         var levelLevel = data.GetLevel(HelperInfo.Levels);
-        if (levelDoor == null)
+        if (levelDoor == null || levelLevel)
         {
             message = "是否要退出本关返回选关界面？";
         }
