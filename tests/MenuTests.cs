@@ -105,21 +105,20 @@ public class MenuTests : Level
     }
 
     [Fact]
-    public void The_level_list_has_a_button_per_level_image_that_loads_it()
+    public void The_level_list_on_a_new_save_has_a_button_per_level_image_that_loads_its_own()
     {
         Host.LoadScene("Home");
-        new Data().LevelsXmlInit();
-        new Data().DoorXmlInit();
         Click("GameUI/Home/Levels");
         var content = GameObject.Find("SelectGameLevels/Scroll View/Viewport/Content").transform;
         Assert.Equal(new[] { "第1关", "第2关" }, content.Cast<Transform>().Select(t => t.Find("Text").GetComponent<Text>().text));
-        content.GetChild(1).GetComponent<Button>().onClick.Invoke();
+        content.GetChild(0).GetComponent<Button>().onClick.Invoke();
         Host.Run(2.5f);
-        Assert.Equal("Level2", Host.ActiveScene);
-        Assert.Equal(2, LoadLevelsTotal());
+        Assert.Equal("Level1", Host.ActiveScene);
+        Assert.Equal(2, HelperInfo.LevelTotal);
+        Click("GameUI/GameSetting/Bar_Show/Return");
+        Assert.Equal("是否要退出本关返回选关界面？", DialogText());
+        Assert.Equal(0, Host.ExceptionCount);
     }
-
-    private static int LoadLevelsTotal() => HelperInfo.LevelTotal;
 
     [Fact]
     public void The_picker_unlocks_with_keys_refuses_too_few_and_switches_the_level_character()
@@ -186,8 +185,11 @@ public class MenuTests : Level
         Assert.Equal("是否消费一把钥匙重新开始?", DialogText());
         Click("GameUI/DialogMessage/Confirm");
         Assert.Equal("2", KeyCount());
+        new Data().SetLevel(7, true);
         Host.Run(2.5f);
         Assert.Equal("Level7", Host.ActiveScene);
+        Click("GameUI/GameSetting/Bar_Show/Return");
+        Assert.Equal("是否要退出本关返回选关界面？", DialogText());
     }
 
     [Fact]
@@ -209,22 +211,38 @@ public class MenuTests : Level
     public void The_panels_wire_their_buttons_when_shown_and_the_header_slides()
     {
         Host.LoadScene("Home");
-        HelperInfo.Levels = 1;
+        new Data().LevelsXmlInit();
+        HelperInfo.Levels = 2;
         HelperInfo.LevelTotal = 2;
         PageSwitching.AddShow("GameUI", "Canvas_GameWin");
+        Assert.False(GameObject.Find("Canvas_GameWin").transform.Find("Button_NextLevel").gameObject.activeSelf);
         Click("GameUI/Canvas_GameWin/Button_ReturnMenu");
-        Assert.False(GameObject.Find("GameUI").transform.Find("Canvas_GameWin").gameObject.activeSelf);
-        PageSwitching.AddShow("GameUI", "Canvas_GameOver");
+        Assert.Null(GameObject.Find("GameUI/Canvas_GameWin"));
+        PageSwitching.Show("GameUI", new[] { "Canvas_GameOver" });
         Click("GameUI/Canvas_GameOver/Button_SelectiveClearance");
         Assert.NotNull(GameObject.Find("GameUI/Home"));
+        Assert.Null(GameObject.Find("GameUI/Canvas_GameOver"));
         var bar = GameObject.Find("Bar_Show").transform;
         var shown = bar.localPosition;
         Click("GameUI/GameSetting/Bar_Show/Toggle");
         Host.Run(1f);
         Assert.Equal("Bar_Hide", bar.name);
         Assert.True(bar.localPosition.x > shown.x);
+        Assert.InRange(bar.Find("Toggle").position.x, 20f, 780f);
+        Click("GameUI/GameSetting/Bar_Hide/Toggle");
+        Host.Run(1f);
+        Assert.Equal(shown, bar.localPosition);
         Click("GameUI/GameSetting/Header/Menu");
         Assert.NotNull(GameObject.Find("GameSetting/Details"));
         Assert.Null(GameObject.Find("GameSetting/Header"));
+        Click("GameUI/GameSetting/Details/Close");
+        Assert.Null(GameObject.Find("GameSetting/Details"));
+        Assert.NotNull(GameObject.Find("GameSetting/Header/ReturnHome"));
+        Assert.NotNull(GameObject.Find("GameSetting/Bar_Show/Tips"));
+        HelperInfo.Levels = 1;
+        PageSwitching.AddShow("GameUI", "Canvas_GameWin");
+        Click("GameUI/Canvas_GameWin/Button_NextLevel");
+        Host.Run(2.5f);
+        Assert.Equal("Level2", Host.ActiveScene);
     }
 }
