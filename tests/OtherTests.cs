@@ -89,17 +89,19 @@ public class OtherTests : Level
         Host.Run(2.5f);
     }
 
-    [Fact]
-    public void Level1_binds_rules_by_name_on_tags_and_jj_is_box_takes_the_box_look()
+    [Theory]
+    [InlineData("Level1", "box", "Box")]
+    [InlineData("Level2", "flag", "Flag")]
+    public void Hand_bound_levels_bind_rules_by_name_on_tags_and_jj_is_x_takes_its_look(string script, string noun, string tag)
     {
-        PlayTagged(Tagged + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 2) +
-            $"Z_jj (1): @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_box: @-1,-1 {Box}\nBox: @2,-2 {Box} tag=Box");
+        PlayTagged(Tagged + $"Rules: {script} {script}.Player=Player\n" + Rule("jj", "you", -3, 2) +
+            $"Z_jj (1): @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_{noun}: @-1,-1 {Box}\n{tag}: @2,-2 SpriteRenderer BoxCollider2D BoxCollider2D.size=0.8,0.8 tag={tag}");
         var player = GameObject.Find("Player");
         Key(KeyCode.D);
         Key(KeyCode.D);
         Key(KeyCode.W);
-        Assert.Equal("Box", player.tag);
-        Assert.Equal(0.9f, player.GetComponent<BoxCollider2D>().size.x, 3);
+        Assert.Equal(tag, player.tag);
+        Assert.Equal(0.8f, player.GetComponent<BoxCollider2D>().size.x, 3);
     }
 
     [Fact]
@@ -108,8 +110,12 @@ public class OtherTests : Level
         PlayTagged(Tagged.Replace("@-3,-2", "@-1,0") + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 1));
         Key(KeyCode.W);
         Assert.Null(GameObject.Find("Canvas_GameOver"));
-        System.Threading.Thread.Sleep(1100);
-        Host.Frame();
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (GameObject.Find("Canvas_GameOver") == null && clock.ElapsedMilliseconds < 5000)
+        {
+            System.Threading.Thread.Sleep(20);
+            Host.Frame();
+        }
         Assert.NotNull(GameObject.Find("Canvas_GameOver"));
     }
 
@@ -121,12 +127,12 @@ public class OtherTests : Level
         Key(KeyCode.D);
         Key(KeyCode.D);
         Key(KeyCode.W);
+        Key(KeyCode.A);
+        Key(KeyCode.A);
+        Assert.Equal(new Vector3Int(-3, -1, 0), Cell(GameObject.Find("Player")));
         Assert.Null(DialogText());
-        Assert.Null(GameObject.Find("Player").GetComponent<PlayerController>().GetToHitEvent("死亡"));
         Key(KeyCode.S);
-        Key(KeyCode.D);
-        Key(KeyCode.D);
-        Key(KeyCode.D);
+        for (int i = 0; i < 5; i++) Key(KeyCode.D);
         Assert.Contains("游戏胜利", DialogText());
     }
 

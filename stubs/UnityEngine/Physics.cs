@@ -41,7 +41,6 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
     }
 
     public static class Physics2D
@@ -84,7 +83,7 @@ namespace UnityEngine
             {
                 if (!mb.enabled || Object.IsNull(mb)) continue;
                 if (trigger) Engine.Send(mb, "OnTriggerEnter2D", other);
-                else Engine.Send(mb, "OnCollisionEnter2D", new Collision2D { collider = other });
+                else Engine.Send(mb, "OnCollisionEnter2D", new Collision2D());
             }
         }
 
@@ -93,15 +92,13 @@ namespace UnityEngine
 
     public class GridLayout : Behaviour
     {
-        public Vector3 cellSize = new Vector3(1, 1, 0);
-
         public Vector3Int WorldToCell(Vector3 p)
         {
             Vector3 l = transform.InverseTransformPoint(p);
-            return new Vector3Int(Mathf.FloorToInt(l.x / cellSize.x + 1e-4f), Mathf.FloorToInt(l.y / cellSize.y + 1e-4f), Mathf.FloorToInt(l.z + 1e-4f));
+            return new Vector3Int(Mathf.FloorToInt(l.x + 1e-4f), Mathf.FloorToInt(l.y + 1e-4f), Mathf.FloorToInt(l.z + 1e-4f));
         }
 
-        public Vector3 CellToWorld(Vector3Int c) => transform.TransformPoint(new Vector3(c.x * cellSize.x, c.y * cellSize.y, c.z));
+        public Vector3 CellToWorld(Vector3Int c) => transform.TransformPoint(new Vector3(c.x, c.y, c.z));
     }
 
     public class Grid : GridLayout

@@ -72,7 +72,6 @@ namespace UnityEngine
 
     public enum LightType
     {
-        Spot,
         Directional,
         Point
     }

@@ -83,15 +83,10 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position;
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public PointerEventData(EventSystem eventSystem) { }
     }
 
     public struct RaycastResult
@@ -128,15 +123,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None,
-        Return,
-        Escape,
-        Space,
-        UpArrow,
-        DownArrow,
-        RightArrow,
-        LeftArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+        A, D, S, W
     }
 
     public enum TouchPhase

@@ -853,7 +853,7 @@ public class PlayerController : MonoBehaviour
         {
             c.SuccessEvent = success_Action;
             c.FailureEvent = failure_Action;
-            c.SuccessCount = IsSuccess ? Math.Max(c.SuccessCount, 1) : c.SuccessCount;
+            if (IsSuccess) c.SuccessCount = Math.Max(c.SuccessCount, 1);
         });
     }
 
