@@ -59,7 +59,7 @@ public class OtherTests : Level
     [Fact]
     public void The_shooter_fires_a_bullet_at_each_end_of_its_attack_and_it_dies_on_collision()
     {
-        Scene("Shooter", "Bullet: @50,50 BoxCollider2D BoxCollider2D.size=0.1,0.1 Bullet Bullet.attackD=右\n" +
+        Scene("Shooter", "Bullet: @50,50 BoxCollider2D BoxCollider2D.size=0.1,0.1 Bullet Bullet.attackD=右 Bullet.FlySpeed=3\n" +
             "Plant: @0,0 AnythingAttack AnythingAttack.Bullet=Bullet AnythingAttack.AttackPosition=Plant/Muzzle\nPlant/Muzzle: @0.8,0\nTarget: @3,0 BoxCollider2D");
         Host.LoadScene("Shooter");
         GameObject.Find("Plant").GetComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.1f);

@@ -713,7 +713,11 @@ public class BindingEvents : MonoBehaviour
         {
             GetItems(item).ForEach(c =>
             {
-                GameObject.Destroy(c.transform.Find("win").gameObject);
+                var win = c.transform.Find("win");
+                if (win != null)
+                {
+                    GameObject.Destroy(win.gameObject);
+                }
             });
 
             _player.RemoveToHitEvent(EventName);
@@ -931,7 +935,7 @@ public class BindingEvents : MonoBehaviour
         else
         {
             _player.RemoveToHitEvent(EventName);
-
+            _player.RemoveToHitEvent(EventName + "_1");
         }
     }
 

@@ -21,16 +21,16 @@ public class Bullet : MonoBehaviour
         switch (attackD)
         {
             case AttackDirection.上:
-                vector3 = Vector3.up * 3;
+                vector3 = Vector3.up * FlySpeed;
                 break;
             case AttackDirection.下:
-                vector3 = Vector3.down * 3;
+                vector3 = Vector3.down * FlySpeed;
                 break;
             case AttackDirection.左:
-                vector3 = Vector3.left * 3;
+                vector3 = Vector3.left * FlySpeed;
                 break;
             case AttackDirection.右:
-                vector3 = Vector3.right * 3;
+                vector3 = Vector3.right * FlySpeed;
                 break;
             default:
                 break;

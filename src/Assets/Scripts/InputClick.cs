@@ -68,7 +68,7 @@ public class InputClick : MonoBehaviour
                     left.GetComponent<Image>().color = color;
                     down.GetComponent<Image>().color = color;
                     //让玩家移动
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.右));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.右));
                 }
                 if (list[0].gameObject == left)
                 {
@@ -79,7 +79,7 @@ public class InputClick : MonoBehaviour
                     up.GetComponent<Image>().color = color;
                     right.GetComponent<Image>().color = color;
                     down.GetComponent<Image>().color = color;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.左));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.左));
                 }
                 if (list[0].gameObject == up)
                 {
@@ -90,7 +90,7 @@ public class InputClick : MonoBehaviour
                     left.GetComponent<Image>().color = color;
                     right.GetComponent<Image>().color = color;
                     down.GetComponent<Image>().color = color;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.上));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.上));
                 }
                 if (list[0].gameObject == down)
                 {
@@ -101,7 +101,7 @@ public class InputClick : MonoBehaviour
                     left.GetComponent<Image>().color = color;
                     right.GetComponent<Image>().color = color;
                     up.GetComponent<Image>().color = color;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.下));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.下));
                 }
             }
             else

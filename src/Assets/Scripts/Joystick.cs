@@ -63,13 +63,13 @@ public class Joystick : MonoBehaviour
                 {
                     //摇杆向左移动
                     v3.x -= radius;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.左));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.左));
                 }
                 else if (distance.x < -100)
                 {
                     //移动杆向右移动
                     v3.x += radius;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.右));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.右));
                 }
             }
             if (distanceX < distanceY)
@@ -79,13 +79,13 @@ public class Joystick : MonoBehaviour
                 {
                     //摇杆向下移动
                     v3.y -= radius;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.下));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.下));
                 }
                 else if (distance.y < -100)
                 {
                     //摇杆向上移动
                     v3.y += radius;
-                    players.Where(c => c.enabled = true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.上));
+                    players.Where(c => c.enabled == true).ToList().ForEach(player => player.Move_Player(PlayerController.MoveTo.上));
                 }
             }
             //应用组件

@@ -129,7 +129,7 @@ public class XMLManager
                 foreach (var x in xml.Values)
                 {
                     node.SetAttribute(x.Key, x.Value);
-                    nodes = "[@" + x.Key + "='" + x.Value + "']";
+                    nodes += "[@" + x.Key + "='" + x.Value + "']";
                 }
             root.AppendChild(node);
             xDoc.Save(Application.persistentDataPath + path);
@@ -222,7 +222,7 @@ public class XMLManager
         {
             foreach (string str in NodeNames)
             {
-                strNodes = "/" + str;
+                strNodes += "/" + str;
             }
         }
         return "ZALSAVO" + strNodes;
@@ -278,7 +278,7 @@ public class XMLManager
             {
                 return rootPath;
             }
-            if (xDoc.SelectSingleNode(NodePath.Substring(0, NodePath.IndexOf("//")) + "/" + node.ParentNode.Name) != null)
+            if (NodePath.Contains("//") && xDoc.SelectSingleNode(NodePath.Substring(0, NodePath.IndexOf("//")) + "/" + node.ParentNode.Name) != null)
             {
                 Debug.Log(NodePath.Substring(0, NodePath.IndexOf("//")) + "/" + rootPath);
                 return NodePath.Substring(0, NodePath.IndexOf("//")) + "/" + rootPath;
@@ -321,7 +321,7 @@ public class XMLManager
                 withReduced.Values.Add(new XMLHelper { Key = xx.Name.Replace(" ", ""), Value = xx.Value.Replace(" ", "") });
             }
         }
-        if (root.ChildNodes.Count == 0)
+        if (root.ChildNodes.Count == 0 || root.FirstChild.Name == "#text")
         {
             withReduced.Value = string.IsNullOrEmpty(root.InnerText) ? "" : root.InnerText.Replace(" ", "");
 
@@ -360,7 +360,7 @@ public class XMLManager
             }
             root_XmlHelper.Add(item);
 
-            if (node.ChildNodes.Count > 0)
+            if (node.ChildNodes.Count > 0 && node.FirstChild.Name != "#text")
             {
 
                 root_XmlHelper[root_XmlHelper.Count - 1].XmlSubnode = QueryXMLNodes_Childs(node, root_XmlHelper[root_XmlHelper.Count - 1].XmlSubnode);

@@ -23,12 +23,12 @@ public class LoadLevels : MonoBehaviour
         foreach (Sprite sprite in sprites)
         {
             count++;
-            GameObject go = Resources.Load("Levels/Prefab/LevelPfb") as GameObject;
+            GameObject go = Instantiate(Resources.Load("Levels/Prefab/LevelPfb") as GameObject);
             go.name = "Level" + count;
             go.GetComponent<Image>().sprite = sprite;
             go.transform.Find("Text").GetComponent<Text>().text = "第" + count + "关";
 
-            var go1 = Instantiate(go);
+            var go1 = go;
             go1.transform.parent = content;
             go1.transform.localScale = new Vector3(1, 1, 1);
             var sl = go1.AddComponent<SelectLevels>();

@@ -41,6 +41,7 @@ public class SelectAnimatorInit : MonoBehaviour
 					break;
 				case TouchPhase.Moved:
 					Vector2 offset = touch.position - startPos;//yidong
+					startPos = touch.position;
 					Vector3 defaultCa = camera.transform.localPosition;
 					Vector3 newCa = defaultCa;
 					newCa.x -= offset.x / 100;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Leve13 : MonoBehaviour
+public class Init_13 : MonoBehaviour
 {
     public PlayerController _player;
     private void Start()

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using static PlayerController;
 
-public class Init_l2 : MonoBehaviour
+public class Init_lv2 : MonoBehaviour
 {
     public PlayerController _player;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Level15 : MonoBehaviour
+public class Level_15 : MonoBehaviour
 {
     public PlayerController _player;
     private void Start()

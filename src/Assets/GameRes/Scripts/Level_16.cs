@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class init16 : MonoBehaviour
+public class Level_16 : MonoBehaviour
 {
     public PlayerController _player;
     private void Start()

@@ -396,7 +396,7 @@ public class Level1 : MonoBehaviour
                 var p = c.GetComponent<PlayerController>();
 
                 Destroy(p);
-                Destroy(p.GetComponent<Animator>());
+                Destroy(c.GetComponent<Animator>());
             });
             new Thread(DeathCheck).Start();
         }
@@ -426,10 +426,10 @@ public class Level1 : MonoBehaviour
                 c.GetComponent<BoxCollider2D>().size = temp.GetComponent<BoxCollider2D>().size;
                 c.GetComponent<Transform>().localScale = temp.GetComponent<Transform>().localScale;
                 Destroy(c.GetComponent<Animator>());
+                Destroy(c.GetComponent<PlayerController>());
                 if (temp.GetComponent<Animator>() != null)
                 {
-                    c.AddComponent<Animator>();
-                    c.GetComponent<Animator>().runtimeAnimatorController =
+                    c.AddComponent<Animator>().runtimeAnimatorController =
                         temp.GetComponent<Animator>().runtimeAnimatorController;
                     var target = temp.GetComponent<Animator>();
                 }
@@ -446,11 +446,12 @@ public class Level1 : MonoBehaviour
                 c.GetComponent<BoxCollider2D>().size = temp.GetComponent<BoxCollider2D>().size;
                 c.GetComponent<Transform>().localScale = temp.GetComponent<Transform>().localScale;
                 Destroy(c.GetComponent<Animator>());
+                Destroy(c.GetComponent<PlayerController>());
                 if (temp.GetComponent<Animator>() != null)
                 {
-                    c.AddComponent<Animator>();
-                    var target = c.GetComponent<Animator>();
+                    var target = c.AddComponent<Animator>();
                     var targetB = temp.GetComponent<Animator>();
+                    target.runtimeAnimatorController = targetB.runtimeAnimatorController;
 
                 }
 

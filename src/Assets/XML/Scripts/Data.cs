@@ -288,6 +288,7 @@ public partial class Data
         r = xml.QueryXMLNodes("WTK/Doors/Door[@ID='" + num + "']");
         return new DoorDto()
         {
+            num = Convert.ToInt32(num),
             state = r.Values.FirstOrDefault(c => c.Key == "State").Value,
             levelName = r.Values.FirstOrDefault(c => c.Key == "LevelName").Value
         };

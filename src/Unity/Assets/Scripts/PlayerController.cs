@@ -590,7 +590,7 @@ public class PlayerController : MonoBehaviour
         if (temp2 != null && temp1 == null)
         {
             _toHitEvent.Where(c => c.triggerName.Contains("weak")
-            && colliders.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = colliders.gameObject, ItemB = new GameObject() }); });
+            && colliders.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = colliders.gameObject, ItemB = null }); });
             return false;
         }
         if (Count == 0)
@@ -640,7 +640,7 @@ public class PlayerController : MonoBehaviour
                 else
                 {
                     _toHitEvent.Where(c => c.triggerName.Contains("weak")
-            && colliders.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = colliders.gameObject, ItemB = new GameObject() }); });
+            && colliders.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = colliders.gameObject, ItemB = null }); });
                 }
             }
             else
@@ -671,7 +671,7 @@ public class PlayerController : MonoBehaviour
         {
             return;
         }
-        transform.rotation = new Quaternion(0, (int)rotate, 0, 0);
+        transform.rotation = Quaternion.Euler(0, (int)rotate, 0);
     }
 
 
@@ -739,7 +739,7 @@ public class PlayerController : MonoBehaviour
                 }
                 if (isImmovable)
                 {
-                    _toHitEvent.Where(c => c.triggerName.Contains("weak") && anything.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = anything, ItemB = new GameObject() }); });
+                    _toHitEvent.Where(c => c.triggerName.Contains("weak") && anything.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = anything, ItemB = null }); });
                 }
 
 
@@ -820,7 +820,7 @@ public class PlayerController : MonoBehaviour
                 else
                 {
                     _toHitEvent.Where(c => c.triggerName.Contains("weak")
-            && anything.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = anything, ItemB = new GameObject() }); });
+            && anything.name.Contains(c.triggerItemA)).ToList().ForEach(d => { d.SuccessEvent?.Invoke(new ToHitItems { ItemA = anything, ItemB = null }); });
                 }
             }
             else
@@ -1038,12 +1038,12 @@ public class PlayerController : MonoBehaviour
 
     public bool SetMove(Move move)
     {
-        if (_move.grid == null)
+        if (move.grid == null)
         {
             print("网格不能为空");
             return false;
         }
-        if (_move.grid.transform.localPosition != new Vector3Int(0, 0, 0))
+        if (move.grid.transform.localPosition != new Vector3Int(0, 0, 0))
         {
             print("网格坐标必须为0,0,0");
             return false;
@@ -1084,8 +1084,7 @@ public class PlayerController : MonoBehaviour
     {
         try
         {
-            _movableItem.Remove(_movableItem.FirstOrDefault(c => c == movableItem));
-            return true;
+            return _movableItem.Remove(_movableItem.FirstOrDefault(c => c == movableItem));
         }
         catch
         {
@@ -1097,8 +1096,7 @@ public class PlayerController : MonoBehaviour
     {
         try
         {
-            _movableItem.Remove(_movableItem.FirstOrDefault(c => c.Tag == TagName));
-            return true;
+            return _movableItem.Remove(_movableItem.FirstOrDefault(c => c.Tag == TagName));
         }
         catch
         {
@@ -1126,7 +1124,7 @@ public class PlayerController : MonoBehaviour
 
     public void RemoveImmovableItems(string TagName)
     {
-        var temp = _immovableItems.FirstOrDefault(c => TagName.Contains(c));
+        var temp = _immovableItems.FirstOrDefault(c => c == TagName);
         if (temp == null)
         {
             print($"当前不可移动物体中，不存在{TagName}");

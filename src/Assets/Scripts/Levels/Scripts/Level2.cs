@@ -145,7 +145,7 @@ public class Level2 : MonoBehaviour
             {
                 var it = c.GetComponent<PlayerController>();
                 Destroy(it);
-                Destroy(it.GetComponent<Animation>());
+                Destroy(c.GetComponent<Animation>());
             });
         }
     }
@@ -205,7 +205,7 @@ public class Level2 : MonoBehaviour
             {
                 var it = c.GetComponent<PlayerController>();
                 Destroy(it);
-                Destroy(it.GetComponent<Animator>());
+                Destroy(c.GetComponent<Animator>());
             });
         }
     }
@@ -232,11 +232,10 @@ public class Level2 : MonoBehaviour
                 c.GetComponent<BoxCollider2D>().size = item.GetComponent<BoxCollider2D>().size;
                 c.GetComponent<Transform>().localScale = item.GetComponent<Transform>().localScale;
                 Destroy(c.GetComponent<Animator>());
-
+                Destroy(c.GetComponent<PlayerController>());
                 if (item.GetComponent<Animator>()!=null)
                 {
-                    c.AddComponent<Animator>();
-                    c.GetComponent<Animator>().runtimeAnimatorController = item.GetComponent<Animator>().runtimeAnimatorController;
+                    c.AddComponent<Animator>().runtimeAnimatorController = item.GetComponent<Animator>().runtimeAnimatorController;
                 }
 
                 if (item.GetComponent<PlayerController>()!=null)
@@ -253,10 +252,10 @@ public class Level2 : MonoBehaviour
                                 c.GetComponent<BoxCollider2D>().size = item.GetComponent<BoxCollider2D>().size;
                 c.GetComponent<Transform>().localScale = item.GetComponent<Transform>().localScale;
                 Destroy(c.GetComponent<Animator>());
+                Destroy(c.GetComponent<PlayerController>());
                 if (item.GetComponent<Animator>() != null)
                 {
-                    c.AddComponent<Animator>();
-                    var it = c.GetComponent<Animator>();
+                    var it = c.AddComponent<Animator>();
                     var it2 = item.GetComponent<Animator>();
                     it.runtimeAnimatorController = it2.runtimeAnimatorController;
                 }

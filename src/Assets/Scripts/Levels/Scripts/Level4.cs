@@ -78,13 +78,18 @@ public class Level4 : MonoBehaviour
     }
 
     /// <summary>
-    /// 移除死亡碰撞事件
+    /// 移除或恢复死亡碰撞事件
     /// </summary>
     void mu(bool ed,string whoTag)
     {
         if (ed)
         {
            _playerC.RemoveToHitEvent("死亡") ;
+        }
+        else
+        {
+            _playerC.AddToHitEvent(new ToHitEvent() { triggerItemA = "Player", triggerItemB = "die", triggerName = "死亡", IsMoable = true });
+            _playerC.BindingToHitEvent("死亡", 死亡);
         }
        
     }

@@ -28,7 +28,7 @@ public class Snail_Walk : MonoBehaviour
         }
         if(collision.name.Equals("RightWall_Snail"))
         {
-            transform.localRotation = new Quaternion(0, 0, 0, 0);
+            transform.localRotation = Quaternion.identity;
         }
     }
 }
