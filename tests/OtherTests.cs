@@ -9,7 +9,7 @@ public class OtherTests : Level
     [Fact]
     public void Touching_an_arrow_moves_the_players_and_highlights_it_until_the_touch_ends()
     {
-        Play(7, Rule("jj", "you", -3, 2));
+        Play(7, Rule("jj", "you", -3, 2) + Disabled);
         var right = GameObject.Find("Canvas_Input/Right");
         var p = right.transform.position;
         Host.SetTouch(new Vector2(p.x, p.y), TouchPhase.Began);
@@ -21,12 +21,16 @@ public class OtherTests : Level
         Assert.Equal(0.392f, right.GetComponent<Image>().color.a, 3);
         Host.Run(0.3f);
         Assert.True(Cell(One("S_jj_Player")).x > -3);
+        Assert.False(One("S_box").GetComponent<PlayerController>().enabled);
+        Assert.Equal(0, Host.ExceptionCount);
     }
+
+    private const string Disabled = "S_box: @2,1 SpriteRenderer BoxCollider2D PlayerController PlayerController.enabled=false";
 
     [Fact]
     public void The_joystick_shows_where_a_touch_begins_off_the_ui_and_a_drag_moves_the_players()
     {
-        Play(7, Rule("jj", "you", -3, 2));
+        Play(7, Rule("jj", "you", -3, 2) + Disabled);
         var stick = GameObject.Find("Canvas_Input/Joystick");
         Host.SetTouch(new Vector2(500, 300), TouchPhase.Began);
         Host.Frame();
@@ -38,6 +42,8 @@ public class OtherTests : Level
         Host.Run(0.3f);
         Assert.Equal(new Vector3Int(-3, -1, 0), Cell(One("S_jj_Player")));
         Assert.False(stick.GetComponent<Canvas>().enabled);
+        Assert.False(One("S_box").GetComponent<PlayerController>().enabled);
+        Assert.Equal(0, Host.ExceptionCount);
     }
 
     [Fact]
@@ -92,24 +98,34 @@ public class OtherTests : Level
     [Theory]
     [InlineData("Level1", "box", "Box")]
     [InlineData("Level2", "flag", "Flag")]
-    public void Hand_bound_levels_bind_rules_by_name_on_tags_and_jj_is_x_takes_its_look(string script, string noun, string tag)
+    public void Hand_bound_levels_bind_rules_by_name_on_tags_and_jj_is_x_takes_its_look_and_animation_and_gives_up_control(string script, string noun, string tag)
     {
         PlayTagged(Tagged + $"Rules: {script} {script}.Player=Player\n" + Rule("jj", "you", -3, 2) +
-            $"Z_jj (1): @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_{noun}: @-1,-1 {Box}\n{tag}: @2,-2 SpriteRenderer BoxCollider2D BoxCollider2D.size=0.8,0.8 tag={tag}");
+            $"Z_jj (1): @-3,0 {Box}\nZ_is (1): @-2,0 {Box}\nZ_{noun}: @-1,-1 {Box}\n{tag}: @2,-2 SpriteRenderer BoxCollider2D BoxCollider2D.size=0.8,0.8 Animator Animator.runtimeAnimatorController=Anim/{tag} tag={tag}");
         var player = GameObject.Find("Player");
         Key(KeyCode.D);
         Key(KeyCode.D);
         Key(KeyCode.W);
         Assert.Equal(tag, player.tag);
         Assert.Equal(0.8f, player.GetComponent<BoxCollider2D>().size.x, 3);
+        Assert.Equal(tag, player.GetComponent<Animator>().runtimeAnimatorController.name);
+        Assert.Null(player.GetComponent<PlayerController>());
+        Key(KeyCode.D);
+        Assert.Equal(new Vector3Int(-1, -1, 0), Cell(player));
     }
 
-    [Fact]
-    public void Level1_shows_game_over_a_second_after_its_last_player_is_gone()
+    [Theory]
+    [InlineData("Level1")]
+    [InlineData("Level2")]
+    public void Breaking_jj_is_you_takes_control_from_every_jj_and_Level1_shows_game_over_a_second_later(string script)
     {
-        PlayTagged(Tagged.Replace("@-3,-2", "@-1,0") + "Rules: Level1 Level1.Player=Player\n" + Rule("jj", "you", -3, 1));
+        PlayTagged(Tagged.Replace("@-3,-2", "@-1,0") + $"Rules: {script} {script}.Player=Player\n" + Rule("jj", "you", -3, 1) +
+            "Statue: @3,2 SpriteRenderer BoxCollider2D tag=Player");
         Key(KeyCode.W);
+        Assert.Equal(0, Host.ExceptionCount);
+        Assert.Empty(Resources.FindObjectsOfTypeAll(typeof(PlayerController)));
         Assert.Null(GameObject.Find("Canvas_GameOver"));
+        if (script == "Level2") return;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         while (GameObject.Find("Canvas_GameOver") == null && clock.ElapsedMilliseconds < 5000)
         {

@@ -25,6 +25,19 @@ public class RuleTests : Level
     }
 
     [Fact]
+    public void A_broken_sink_rule_sinks_nothing_pushed_into_another_object()
+    {
+        Play(7, Rule("jj", "you", -3, 2) + Rule("water", "sink", 1, 1, " (1)") + Rule("water", "push", -3, 0, " (2)") +
+            $"S_water: @0,-1 {Box}\nS_box: @-2,-1 {Box}", "@3,0");
+        Key(KeyCode.W);
+        Key(KeyCode.S);
+        Key(KeyCode.S);
+        for (int i = 0; i < 4; i++) Key(KeyCode.A);
+        Assert.True(One("S_water").activeSelf && One("S_box").activeSelf);
+        Assert.Equal(Cell(One("S_box")), Cell(One("S_water")));
+    }
+
+    [Fact]
     public void A_pull_object_follows_the_player()
     {
         Play(7, Rule("jj", "you", -3, 2) + Rule("box", "pull", -3, 1, " (1)") + $"S_box: @1,-2 {Box}", "@0,-2");

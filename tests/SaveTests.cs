@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using UnityEngine;
 using Xunit;
@@ -33,8 +35,10 @@ public class SaveTests : Game
         data.DoorXmlInit();
         var door = new GameObject("S_door_7");
         new GameObject("Level4").transform.parent = door.transform;
-        Assert.Equal("IsClose", data.GetDoor(door).state);
-        data.SetDoor(new Data.DoorDto { num = 7, state = "IsOpen" });
+        var saved = data.GetDoor(door);
+        Assert.Equal("IsClose", saved.state);
+        saved.state = "IsOpen";
+        data.SetDoor(saved);
         data.GetPlayerPos();
         data.SetPlayerPos(new Vector3(2, -3, 0));
         data.SetTip(new Data.TipsDto { num = 3, key = "stop", val = "停", pName = "" });
@@ -46,5 +50,22 @@ public class SaveTests : Game
         Assert.Equal(new Vector3(2, -3, 0), again.GetPlayerPos());
         Assert.Equal("停", again.GetTip("stop").val);
         Assert.Null(again.GetDoor("Level9"));
+    }
+
+    [Fact]
+    public void XMLManager_finds_a_node_by_all_its_attributes_reads_its_text_and_keeps_every_segment_of_a_path()
+    {
+        Host.LoadScene("Home");
+        var xml = new XMLManager("Nodes.xml");
+        XMLHelper Door(string id, List<XMLHelper> subnodes = null) => new XMLHelper
+        {
+            Key = "Door",
+            Values = new List<XMLHelper> { new XMLHelper { Key = "ID", Value = id }, new XMLHelper { Key = "State", Value = "IsClose" } },
+            XmlSubnode = subnodes
+        };
+        xml.AddXML("WTK", new List<XMLHelper> { Door("1"), Door("2", new List<XMLHelper> { new XMLHelper { Key = "Name", Value = "North" } }) });
+        Assert.Equal("North", xml.QueryXMLNodes("WTK/Door[@ID='2']/Name").Value);
+        Assert.Empty(xml.QueryXMLNodes("WTK/Door[@ID='2']").XmlSubnode.Single().XmlSubnode);
+        Assert.Equal("ZALSAVO/Door/Name", XMLManager.GetNode("Door/Name"));
     }
 }
