@@ -56,12 +56,12 @@ public class DeformationEvents : MonoBehaviour
             {
                 _player.BindingSplicingEvent(c, () =>
                 {
-                    Emprt(dh);
+                    Empty(dh);
                 }, null, dh.isRun);
             });
         }
     }
-    void Emprt(DeformationHelper dh)
+    void Empty(DeformationHelper dh)
     {
     }
     /// <summary>
@@ -74,8 +74,8 @@ public class DeformationEvents : MonoBehaviour
 
         var Sb = GetItems(Sbb).FirstOrDefault();
 
-        Animator[] GetAllC2D = Resources.FindObjectsOfTypeAll(typeof(Animator)) as Animator[];
-        var firstC2D = GetAllC2D.FirstOrDefault(c => c.name == Sbb);
+        Animator[] GetAllAnimator = Resources.FindObjectsOfTypeAll(typeof(Animator)) as Animator[];
+        var firstAnimator = GetAllAnimator.FirstOrDefault(c => c.name == Sbb);
         if (!Sb)
         {
             Sb = GetItems("D_" + ceh.ItemB.Split('_')[1]).FirstOrDefault();
@@ -98,15 +98,15 @@ public class DeformationEvents : MonoBehaviour
         }
         var ASR = GameObject.Find(SAA);
         temp++;
-        if (firstC2D != null && GetAllC2D.FirstOrDefault(d => d.gameObject == ASR) == null)
+        if (firstAnimator != null && GetAllAnimator.FirstOrDefault(d => d.gameObject == ASR) == null)
         {
-            ASR.AddComponent<Animator>().runtimeAnimatorController = firstC2D.runtimeAnimatorController;
+            ASR.AddComponent<Animator>().runtimeAnimatorController = firstAnimator.runtimeAnimatorController;
         }
-        if (firstC2D != null && GetAllC2D.FirstOrDefault(d => d.gameObject == ASR) != null)
+        if (firstAnimator != null && GetAllAnimator.FirstOrDefault(d => d.gameObject == ASR) != null)
         {
-            ASR.GetComponent<Animator>().runtimeAnimatorController = firstC2D.runtimeAnimatorController;
+            ASR.GetComponent<Animator>().runtimeAnimatorController = firstAnimator.runtimeAnimatorController;
         }
-        if (firstC2D == null && GetAllC2D.FirstOrDefault(d => d.gameObject == ASR) != null)
+        if (firstAnimator == null && GetAllAnimator.FirstOrDefault(d => d.gameObject == ASR) != null)
         {
             ASR.GetComponent<Animator>().runtimeAnimatorController = null;
         }
@@ -117,7 +117,7 @@ public class DeformationEvents : MonoBehaviour
         ASR.GetComponent<BoxCollider2D>().size = Sb.GetComponent<BoxCollider2D>().size;
         ASR.name = Sbb + "_" + temp;
 
-        var all = _player.GetAllSplicingEvent().Where(c => c.triggerItem[0].name.Contains("Z_" + ceh.ItemB.Split('_')[1]) && c.SuccessCount > 0&&c.slicingType!=0);
+        var all = _player.GetAllSplicingEvent().Where(c => c.triggerItem[0].name.Contains("Z_" + ceh.ItemB.Split('_')[1]) && c.SuccessCount > 0&&c.slicingType!=SlicingType.Has);
 
         all.Select(d => d.triggerName).Distinct().ToList().ForEach(c =>
         {
@@ -159,8 +159,8 @@ public class DeformationEvents : MonoBehaviour
         var Sbb = "S_" + ceh.ItemB.Split('_')[1];
         GameObject Sb = GetItems(Sbb).FirstOrDefault();
 
-        Animator[] GetAllC2D = Resources.FindObjectsOfTypeAll(typeof(Animator)) as Animator[];
-        var firstC2D = GetAllC2D.FirstOrDefault(c => c.name.Contains(Sbb));
+        Animator[] GetAllAnimator = Resources.FindObjectsOfTypeAll(typeof(Animator)) as Animator[];
+        var firstAnimator = GetAllAnimator.FirstOrDefault(c => c.name.Contains(Sbb));
         if (!Sb)
         {
             Sb = GetItems("D_" + ceh.ItemB.Split('_')[1]).FirstOrDefault();
@@ -187,15 +187,15 @@ public class DeformationEvents : MonoBehaviour
         {
 
             temp++;
-            if (firstC2D != null && GetAllC2D.FirstOrDefault(d => d.gameObject == c) == null)
+            if (firstAnimator != null && GetAllAnimator.FirstOrDefault(d => d.gameObject == c) == null)
             {
-                c.AddComponent<Animator>().runtimeAnimatorController = firstC2D.runtimeAnimatorController;
+                c.AddComponent<Animator>().runtimeAnimatorController = firstAnimator.runtimeAnimatorController;
             }
-            if (firstC2D != null && GetAllC2D.FirstOrDefault(d => d.gameObject == c) != null)
+            if (firstAnimator != null && GetAllAnimator.FirstOrDefault(d => d.gameObject == c) != null)
             {
-                c.GetComponent<Animator>().runtimeAnimatorController = firstC2D.runtimeAnimatorController;
+                c.GetComponent<Animator>().runtimeAnimatorController = firstAnimator.runtimeAnimatorController;
             }
-            if (firstC2D == null && GetAllC2D.FirstOrDefault(d => d.gameObject == c) != null)
+            if (firstAnimator == null && GetAllAnimator.FirstOrDefault(d => d.gameObject == c) != null)
             {
                 c.GetComponent<Animator>().runtimeAnimatorController = null;
             }
@@ -229,8 +229,6 @@ public class DeformationEvents : MonoBehaviour
     /// <returns></returns>
     private List<GameObject> GetItems(string item)
     {
-        List<GameObject> GoalObjeAllct = new List<GameObject>();
-
         Collider2D[] GetAllC2D = Resources.FindObjectsOfTypeAll(typeof(Collider2D)) as Collider2D[];
 
 
