@@ -305,7 +305,7 @@ public class BindingEvents : MonoBehaviour
             if (c.actionName.Contains(ActionType.YOU.ToString().ToLower()))
             {
 
-                AnythinIsYou(c);
+                AnythingIsYou(c);
                 return;
             }
 
@@ -395,7 +395,7 @@ public class BindingEvents : MonoBehaviour
                     break;
                 case ActionType.YOU:
                     c.actionName = "Z_" + ActionType.YOU.ToString().ToLower();
-                    AnythinIsYou(c);
+                    AnythingIsYou(c);
                     break;
                 case ActionType.SINK:
                     c.actionName = "Z_" + ActionType.SINK.ToString().ToLower();
@@ -735,7 +735,7 @@ public class BindingEvents : MonoBehaviour
     /// <summary>
     /// 玩家物体
     /// </summary>
-    private void AnythinIsYou(BindingHelper bh)
+    private void AnythingIsYou(BindingHelper bh)
     {
 
         var EventName = bh.itemName + "is" + bh.actionName;
@@ -772,7 +772,7 @@ public class BindingEvents : MonoBehaviour
 
         if (bh.IsRun)
         {
-            AnythinIsYou_Details(IsSuccess, item);
+            AnythingIsYou_Details(IsSuccess, item);
         }
 
         eventNames.ForEach(c =>
@@ -780,19 +780,19 @@ public class BindingEvents : MonoBehaviour
             _player.BindingSplicingEvent(c, () =>
                 {
                     //触发成功变形物件
-                    AnythinIsYou_Details(true, item);
+                    AnythingIsYou_Details(true, item);
                 },
                 () =>
                 {
                     //触发失败变形物件
-                    AnythinIsYou_Details(false, item);
+                    AnythingIsYou_Details(false, item);
                 }, IsSuccess
                 );
 
         });
     }
 
-    private void AnythinIsYou_Details(bool IsSuccess, string item)
+    private void AnythingIsYou_Details(bool IsSuccess, string item)
     {
 
         var tohit = _player.GetToHitEvents();
