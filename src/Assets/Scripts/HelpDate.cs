@@ -20,9 +20,8 @@ public class HelpDate : MonoBehaviour
     /// <returns></returns>
     public static string CToDate(long c)
     {
-        long unixTime = ((c));
         DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        dt = dt.AddMilliseconds(unixTime);
+        dt = dt.AddMilliseconds(c);
         return dt.ToString("yyyy-MM-dd HH:mm:ss");
     }
 
@@ -33,9 +32,8 @@ public class HelpDate : MonoBehaviour
     /// <returns>DateTime类型时间</returns>
     public static System.DateTime CToDateTime(long c)
     {
-        long unixTime = ((c));
         System.DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        dt = dt.AddMilliseconds(unixTime);
+        dt = dt.AddMilliseconds(c);
         return dt;
     }
 

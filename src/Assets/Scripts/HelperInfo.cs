@@ -92,7 +92,7 @@ public class HelperInfo : MonoBehaviour
                 }
                 data.AddKey(-1);
                 selectLevels.Levels = Levels;
-                //3.清除场景再重新加载场景
+                //清除场景再重新加载场景
                 selectLevels.LoadingLevelsScenes();
             },
             Cancel = () =>

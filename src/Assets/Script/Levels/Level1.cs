@@ -431,7 +431,6 @@ public class Level1 : MonoBehaviour
                 {
                     c.AddComponent<Animator>().runtimeAnimatorController =
                         temp.GetComponent<Animator>().runtimeAnimatorController;
-                    var target = temp.GetComponent<Animator>();
                 }
 
                 if (temp.GetComponent<PlayerController>() != null)

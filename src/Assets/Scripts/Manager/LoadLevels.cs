@@ -28,12 +28,11 @@ public class LoadLevels : MonoBehaviour
             go.GetComponent<Image>().sprite = sprite;
             go.transform.Find("Text").GetComponent<Text>().text = "第" + count + "关";
 
-            var go1 = go;
-            go1.transform.parent = content;
-            go1.transform.localScale = new Vector3(1, 1, 1);
-            var sl = go1.AddComponent<SelectLevels>();
+            go.transform.parent = content;
+            go.transform.localScale = new Vector3(1, 1, 1);
+            var sl = go.AddComponent<SelectLevels>();
             sl.Levels = count;
-            go1.GetComponent<Button>().onClick.AddListener(() =>
+            go.GetComponent<Button>().onClick.AddListener(() =>
             {
                 new Data().LevelsXmlInit();
                 sl.LoadingLevelsScenes();
