@@ -1627,13 +1627,13 @@ public class BindingEvents : MonoBehaviour
         return items;
     }
 
-    public void AddBinging(List<BindingHelper> bindingHelpers)
+    public void AddBinding(List<BindingHelper> bindingHelpers)
     {
         _bindingHelpers.Clear();
         _bindingHelpers.AddRange(bindingHelpers);
         Binding();
     }
-    public void AddBinging(BindingHelper bindingHelpers)
+    public void AddBinding(BindingHelper bindingHelpers)
     {
         _bindingHelpers.Clear();
         _bindingHelpers.Add(bindingHelpers);

@@ -859,12 +859,12 @@ public class PlayerController : MonoBehaviour
 
     public void BindingSplicingEvent(List<BindingHelper> bindingHelpers)
     {
-        _bindingEvents.AddBinging(bindingHelpers);
+        _bindingEvents.AddBinding(bindingHelpers);
     }
 
     public void BindingSplicingEvent(BindingHelper bindingHelper)
     {
-        _bindingEvents.AddBinging(bindingHelper);
+        _bindingEvents.AddBinding(bindingHelper);
     }
     public void BindingSplicingEvent(DeformationHelper deformationHelper)
     {
@@ -911,7 +911,7 @@ public class PlayerController : MonoBehaviour
             temp.initialState = InitialState.成功;
             temp.IsRun = c.IsRun;
         });
-        _bindingEvents.AddBinging(bh_list);
+        _bindingEvents.AddBinding(bh_list);
         _deformationEvents.AddBinding(dh_list);
     }
     public void BindingSplicingEvent_Actions(List<string> strs, List<string> actionTypes, List<BindingHelper> bindingHelpers, List<DeformationHelper> hasInit = null)
